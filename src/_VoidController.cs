@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class _VoidController : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
