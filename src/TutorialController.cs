@@ -46,6 +46,6 @@ public class TutorialController : MonoBehaviour
         Debug.Log("TERMINOU!");
         Checkpoint.ClearData();
         PlayerController.Instance.gameObject.SetActive(false);
-        ColorTransition.Instance.Transition("scene_run");
+        SceneTransitionController.Instance.TransitionTo("scene_run");
     }
 }

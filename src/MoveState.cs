@@ -1,0 +1,6 @@
+public enum MoveState
+{
+    Normal,
+    Stealth,
+    Run
+}
