@@ -101,10 +101,14 @@ public class JobTests
         Play("1");
         True(intro.PunchButtonSprite.enabled);
         True(Truck.Source.volume < 0.5f);
-        var largest = 0f;
+        float largest = 0, smallest = 2;
         for (var i = 0; i < 60; i++, Engine.Step())
+        {
             largest = Math.Max(largest, intro.PunchButtonSprite.transform.localScale.x);
+            smallest = Math.Min(smallest, intro.PunchButtonSprite.transform.localScale.x);
+        }
         Equal(1.1f, largest, 2);
+        True(smallest < 1.02f);
     }
 
     [Fact]
