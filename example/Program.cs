@@ -155,8 +155,8 @@ public static class IntroScene
         Intro.PlayerPrefab = PlayerPrefab;
         Intro.PunchButtonSprite = hint.AddComponent<SpriteRenderer>();
         Intro.PunchButtonSprite.enabled = false;
-        Intro.IntroTrigger = new[] { Zone(-5, Truck.Punch, Intro.BumpSequence), Zone(0, Intro.BoxSequence) };
-        Intro.TutorialTriggers = new[] { Zone(-19, Tutorial.SeeButterflyEvent), Zone(-24, Tutorial.FinishedTutorial) };
+        Intro.IntroTrigger = new[] { Zone(-5, 1.5f, Truck.Punch, Intro.BumpSequence), Zone(0, 1.5f, Intro.BoxSequence) };
+        Intro.TutorialTriggers = new[] { Zone(-19, -0.5f, Tutorial.SeeButterflyEvent), Zone(-24, -0.5f, Tutorial.FinishedTutorial) };
 
         var checkpoint = Make("Checkpoint", -14, 0);
         checkpoint.AddComponent<SpriteRenderer>();
@@ -206,10 +206,11 @@ public static class IntroScene
         return box;
     }
 
-    static GameObject Zone(float x, params Action[] calls)
+    // Intro zones sit above the hero's head, in reach of the truck alone.
+    static GameObject Zone(float x, float y, params Action[] calls)
     {
-        var zone = Make("Zone", x, 0);
-        Box(zone, 1, 4);
+        var zone = Make("Zone", x, y);
+        Box(zone, 1, 2);
         var action = zone.AddComponent<ActionCall>();
         action.OnTrigger = new UnityEvent();
         action.ShouldDestroy = true;

@@ -9,7 +9,7 @@ using Xunit;
 using static IntroScene;
 using static Xunit.Assert;
 
-// A test a job of shared/jobs.md, then the branches they rest on; the intro scene is the example's.
+// A test a job of shared/jobs.md, then the branches they rest on.
 public class JobTests
 {
     static JobTests() => PlayerPrefs.FilePath = Path.GetTempFileName();
