@@ -134,12 +134,12 @@ public class IntroSceneController : MonoBehaviour
     }
 
     /// <summary>
-    /// The punch hint shows up one second after punching becomes allowed.
+    /// The punch hint shows up one second after punching becomes allowed, unless the box broke.
     /// </summary>
     public IEnumerator PunchButton()
     {
         yield return new WaitForSeconds(1);
-        PunchButtonSprite.enabled = true;
+        PunchButtonSprite.enabled = CanPunch;
     }
 
     /// <summary>

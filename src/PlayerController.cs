@@ -25,7 +25,7 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the body is flipped, so the wall check point stays on the right as WallCheck expects.
+    /// Only the body is flipped, so the wall check point stays on the right.
     /// </summary>
     void Update()
     {

@@ -7,8 +7,8 @@ public class WallCheck
     /// </summary>
     public static bool IsFree(Transform origin, Transform wallCheck, LayerMask wallMask, bool lookRight = true)
     {
-        // The signed x gap to the check point also serves as the ray length.
-        var direction = wallCheck.position.x - origin.position.x;
+        // The x gap to the check point, on either side, also serves as the ray length.
+        var direction = Mathf.Abs(wallCheck.position.x - origin.position.x);
         var hit = Physics2D.Raycast(origin.position, (lookRight ? Vector2.right : Vector2.left), direction, wallMask);
 
         if(hit.collider == null)

@@ -162,6 +162,7 @@ public class JobTests
         player.transform.position = new Vector3(4.5f, -1);
         Play("Horizontal=1 0.5");
         Equal(5, player.transform.position.x, 3);
+        player.WallCheckPoint.localPosition = new Vector3(-0.5f, 0);
         player.transform.position = new Vector3(7.5f, -1);
         Play("Horizontal=-1 0.5");
         Equal(7, player.transform.position.x, 3);
