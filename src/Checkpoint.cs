@@ -64,7 +64,7 @@ public class Checkpoint : MonoBehaviour
         var playerPos = PlayerController.Instance.transform.position;
         // Usable within Distance on x and within 1 of the level one unit below the point: point
         // (10, 2) with Distance 1.5 gives x in (8.5, 11.5) and y in (0, 2).
-        var canActionate = playerPos.x > transform.position.x - Distance && playerPos.x < transform.position.x + Distance && Mathf.Abs(PlayerController.Instance.transform.position.y - (transform.position.y - 1)) < 1;
+        var canActionate = playerPos.x > transform.position.x - Distance && playerPos.x < transform.position.x + Distance && Mathf.Abs(playerPos.y - (transform.position.y - 1)) < 1;
         Actionable.SetActive(canActionate);
 
         if (InputController.Action && canActionate)
@@ -85,7 +85,7 @@ public class Checkpoint : MonoBehaviour
         main.SizeSpeed = 0.1f;
         PlayerController.Instance.CanMove = false;
         PlayerController.Instance.CanJump = false;
-        PlayerController.Instance.Right = PlayerController.Instance.transform.position.x > transform.position.x ? true : false;
+        PlayerController.Instance.Right = PlayerController.Instance.transform.position.x > transform.position.x;
         yield return new WaitForSeconds(0.3f);
         SoundController.PlaySfx("pee");
 
